@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace Cylerel.Install
+{
+    /// <summary>
+    /// App.xaml 的交互逻辑
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace Cylerel.KsbbUpdataLoad {
+
+    /// <summary>
+    /// App
+    /// </summary>
+    public partial class App : System.Windows.Application {
+    }
+}

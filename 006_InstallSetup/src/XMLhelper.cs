@@ -1,0 +1,29 @@
+using System.Xml;
+
+namespace Install_Setup
+{
+    public class XMLhelper
+    {
+        public static string GetXMLInformation(string xmlpath,string node)
+        {
+            XmlDocument xmldoc = new XmlDocument();
+            // No external resources such as a DTD are fetched while loading.
+            xmldoc.XmlResolver = null;
+            xmldoc.Load(xmlpath);
+            XmlNode xn = xmldoc.SelectSingleNode("config");
+            XmlNodeList xnl = xn.ChildNodes;
+            foreach (XmlNode xn1 in xnl)
+            {
+                XmlElement xe = (XmlElement)xn1;
+                if (xe.HasAttributes)
+                {
+                    // Only the first child element with attributes is read, so <config><a
+                    // ver="1.0"/></config> gives "1.0" for ver; if that element lacks the
+                    // attribute, this throws.
+                    return xe.Attributes[node].Value.ToString();
+                }
+            }
+            return string.Empty;
+        }
+    }
+}
