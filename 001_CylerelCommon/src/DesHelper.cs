@@ -1,7 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using Cylerel.Model;
+using Cylerel.Models;
 using Microsoft.Win32;
 
 

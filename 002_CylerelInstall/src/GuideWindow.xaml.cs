@@ -1,4 +1,5 @@
 using Cylerel.Install.Models;
+using Install_Setup;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;
@@ -17,6 +18,12 @@ namespace Cylerel.Install
     /// </summary>
     public partial class GuideWindow : Window
     {
+        private MyViewModel viewModel;
+        private string installappname, com, _InstallPath;
+        private int PageIndex;
+        private double scale;
+        private Bitmap image;
+
         public GuideWindow(string InstallPath)
         {
             viewModel = new MyViewModel();

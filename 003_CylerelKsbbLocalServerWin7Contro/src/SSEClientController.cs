@@ -11,7 +11,7 @@ using HttpClient = System.Net.Http.HttpClient;
 namespace Cylerel.KsbbLocalServerWin7.Controllers
 {
     [RouteAttribute("api/{controller}/{action}")]
-    class SSEClientController : ApiController
+    public class SSEClientController : ApiController
     {
         [HttpPost]
         public async Task SSEClient([FromBody] SSEClientModel model)

@@ -16,6 +16,7 @@ using System.Diagnostics;
 using System.Timers;
 using System.Windows.Threading;
 using System.Collections.Generic;
+using Cylerel.Install;
 
 namespace Install_Setup
 {
@@ -24,6 +25,14 @@ namespace Install_Setup
     /// </summary>
     public partial class MainWindow : Window
     {
+        private DispatcherTimer timer;
+        private List<string> imagePaths;
+        private int currentIndex;
+        private MyViewModel viewModel;
+        private string installappname, ver, slogen, com, url, serID, masking, appname;
+        private string InstallPath;
+        private volatile bool IsFinished;
+
         private void Timer_Tick(object sender, EventArgs e)
         {
             // Wraps after the last image, so with four images index 3 is followed by 0 and the
@@ -363,6 +372,7 @@ namespace Install_Setup
 
         private void Button_Click_3(object sender, RoutedEventArgs e)
         {
+            new GuideWindow(InstallPath).ShowDialog();
             // The brochure opens only for one configured product name and only when the PDF was
             // extracted.
             if(installappname=="快书编标"&&File.Exists(InstallPath+"\\产品介绍.pdf"))
@@ -393,7 +403,7 @@ namespace Install_Setup
 
         private void TextBlock_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            text tt = new text();
+            RtfWindow tt = new RtfWindow();
             tt.Owner = this;
             tt.ShowDialog();
             // Closing the dialog without a true result unchecks the box, even if it was ticked

@@ -10,6 +10,11 @@ namespace Install_Setup
     public class RegKey
     {
         /// <summary>
+        /// 操作的注册表根键，默认 HKEY_LOCAL_MACHINE
+        /// </summary>
+        public static RegistryKey BaseKey { get; set; } = Registry.LocalMachine;
+
+        /// <summary>
         /// 如果不存在就创建文件夹
         /// </summary>
         /// <param name="path">指定在HKEY_LOCAL_MACHINE目录下创建</param>
@@ -25,7 +30,7 @@ namespace Install_Setup
             {
                 // The path is joined by concatenation, not combined, so it must end in a
                 // backslash, as every caller's does.
-                rki = Registry.LocalMachine.CreateSubKey(path + createName);
+                rki = BaseKey.CreateSubKey(path + createName);
                 rki.Close();
                 return true;
             }
@@ -45,7 +50,7 @@ namespace Install_Setup
         public static bool IsRegistryFolderExist(string path, string testName)
         {
             // A missing parent key counts as absent, so callers then create the whole chain.
-            RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(path);
+            RegistryKey registryKey = BaseKey.OpenSubKey(path);
             if (registryKey == null)
             {
                 return false;
@@ -77,7 +82,7 @@ namespace Install_Setup
         {
             try
             {
-                RegistryKey myKey = Registry.LocalMachine.CreateSubKey(path);
+                RegistryKey myKey = BaseKey.CreateSubKey(path);
                 // With DWord the string is converted to an integer, so "2" stores 2; non-numeric
                 // text throws and yields false.
                 myKey.SetValue(name, value, type);
@@ -103,7 +108,7 @@ namespace Install_Setup
             RegistryKey rk;
             try
             {
-                rk = Registry.LocalMachine.OpenSubKey(path, true);
+                rk = BaseKey.OpenSubKey(path, true);
                 // Throws when the parent or the child key is missing, so deleting an absent key
                 // returns false.
                 rk.DeleteSubKeyTree(delname);

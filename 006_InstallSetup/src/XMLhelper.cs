@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Xml;
 
 namespace Install_Setup
@@ -24,6 +26,15 @@ namespace Install_Setup
                 }
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// 程序目录下 logo.png 的路径，文件不存在时返回 "false"
+        /// </summary>
+        public static string GetXMLlogo()
+        {
+            string logoPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logo.png");
+            return File.Exists(logoPath) ? logoPath : "false";
         }
     }
 }
