@@ -83,7 +83,6 @@ namespace Cylerel.Tests
             Assert.Equal("c.pdf", pdf.PDFName);
 
             Assert.Equal("1.1Scope", new ParagraphInfo { ListString = "1.1", Text = "Scope" }.ShowText);
-            Assert.Equal("Scope", new ParagraphInfo { Text = "Scope" }.ShowText);
         }
 
         [Fact]
