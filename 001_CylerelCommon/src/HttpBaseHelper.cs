@@ -19,7 +19,7 @@ namespace Cylerel.Common
         /// </summary>
         internal HttpBaseHelper()
         {
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             _httpClient = new HttpClient();
         }
 
@@ -100,21 +100,23 @@ namespace Cylerel.Common
 
                 fileName = fileName + ext;
 
-                FileStream fs = File.Create(fileName);
+                using (FileStream fs = File.Create(fileName))
+                {
+                    var copyAsync = response.Content.CopyToAsync(fs);
 
-                var copyAsync = response.Content.CopyToAsync(fs);
+                    var result = copyAsync.GetAwaiter();
 
-                var result = copyAsync.GetAwaiter();
+                    result.GetResult();
 
-                result.GetResult();
-
-                fs.Close();
+                    fs.Close();
+                }
                 
 
             }
             catch (HttpRequestException e)
             {
                 LogHelper.Instance.Error(e);
+                fileName = null;
             }
 
             return Task.FromResult(fileName);
@@ -149,16 +151,18 @@ namespace Cylerel.Common
 
                 fileName = fileName + ext;
 
-                FileStream fileStream = File.Create(fileName);
+                using (FileStream fileStream = File.Create(fileName))
+                {
+                    await response.Content.CopyToAsync(fileStream);
 
-                await response.Content.CopyToAsync(fileStream);
-
-                fileStream.Close();
+                    fileStream.Close();
+                }
 
             }
             catch (HttpRequestException e)
             {
                 LogHelper.Instance.Error(e);
+                fileName = null;
             }
 
             return await Task.FromResult(fileName);
@@ -203,7 +207,11 @@ namespace Cylerel.Common
 
             try
             {
-                headers.ForEach(h => { _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value); });
+                headers.ForEach(h =>
+                {
+                    if (!_httpClient.DefaultRequestHeaders.Contains(h.Key))
+                        _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value);
+                });
 
                 MultipartFormDataContent multipartFormData = new MultipartFormDataContent();
 
@@ -229,7 +237,7 @@ namespace Cylerel.Common
             catch (HttpRequestException e)
             {
                 LogHelper.Instance.Error(e);
-                return e.Message;
+                return null;
             }
             finally
             {
@@ -251,7 +259,11 @@ namespace Cylerel.Common
             List<FileStream> fileStreams = new List<FileStream>();
             try
             {
-                headers.ForEach(h => { _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value); });
+                headers.ForEach(h =>
+                {
+                    if (!_httpClient.DefaultRequestHeaders.Contains(h.Key))
+                        _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value);
+                });
 
                 MultipartFormDataContent multipartFormData = new MultipartFormDataContent();
 
@@ -275,7 +287,7 @@ namespace Cylerel.Common
             catch (HttpRequestException e)
             {
                 LogHelper.Instance.Error(e);
-                return e.Message;
+                return null;
             }
             finally
             {
@@ -300,7 +312,7 @@ namespace Cylerel.Common
             {
                 using (var client = new HttpClient())
                 {
-                    System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+                    System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
 
                     using (var request = new HttpRequestMessage(method, url))
@@ -339,14 +351,18 @@ namespace Cylerel.Common
         /// <param name="headers">头部信息</param>
         /// <param name="data">数据</param>
         /// <param name="fileName">全路径</param>
-        internal async void SaveFileAsync(string url, Dictionary<string, string> headers, string data, string fileName)
+        internal async Task SaveFileAsync(string url, Dictionary<string, string> headers, string data, string fileName)
         {
             try
             {
 
                 StringContent requestContent = new StringContent(data, Encoding.UTF8, "application/json");
 
-                headers.ForEach(h => { _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value); });
+                headers.ForEach(h =>
+                {
+                    if (!_httpClient.DefaultRequestHeaders.Contains(h.Key))
+                        _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value);
+                });
                 HttpResponseMessage response = await _httpClient.PostAsync(url, requestContent);
 
                 response.EnsureSuccessStatusCode();

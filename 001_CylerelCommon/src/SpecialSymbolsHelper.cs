@@ -121,6 +121,8 @@ namespace Cylerel.Common
                 return 0;
 
             int intResult = 0;
+            int section = 0;//万、亿以下的一节
+            int digit = 0;
 
             for (int i = 0; i < cnTxt.Length; i++)
             {
@@ -128,18 +130,22 @@ namespace Cylerel.Common
 
                 if (int0 < 10)
                 {
-                    intResult += int0;
+                    digit += int0;
                     continue;
                 }
-                if (intResult == 0)
+                if (int0 < 10000)
                 {
-                    intResult += int0;
+                    //十、百、千只乘它前面的数字，"十"开头时数字为1
+                    section += (digit == 0 ? 1 : digit) * int0;
+                    digit = 0;
                     continue;
                 }
 
-                intResult *= int0;
+                intResult = (intResult + section + digit) * int0;
+                section = 0;
+                digit = 0;
             }
-            return intResult;
+            return intResult + section + digit;
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace Cylerel.Tests
         {
             Assert.Equal(23, SpecialSymbolsHelper.CnNumbToInt("二十三"));
             Assert.Equal(12, SpecialSymbolsHelper.CnNumbToInt("拾贰"));
+            Assert.Equal(120, SpecialSymbolsHelper.CnNumbToInt("一百二十"));
+            Assert.Equal(123000, SpecialSymbolsHelper.CnNumbToInt("十二万三千"));
             Assert.Equal(0, SpecialSymbolsHelper.CnNumbToInt(""));
         }
 

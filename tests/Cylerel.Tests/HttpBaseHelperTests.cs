@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Cylerel.Common;
 using Xunit;
@@ -68,6 +67,8 @@ namespace Cylerel.Tests
             string plain = Path.Combine(folder, "plain");
             Assert.Equal(plain + ".txt", await new HttpBaseHelper().DownFile(server.Url + "notes.txt", Headers(), plain));
             Assert.Equal("reply to GET /notes.txt", File.ReadAllText(plain + ".txt"));
+
+            Assert.Null(await new HttpBaseHelper().DownFile(server.Url + "fail/notes.txt", Headers(), Path.Combine(folder, "failed")));
         }
 
         [Fact]
@@ -80,6 +81,8 @@ namespace Cylerel.Tests
             string plain = Path.Combine(folder, "plain");
             Assert.Equal(plain + ".docx", await new HttpBaseHelper().DownFileAsync(server.Url + "sample.docx", Headers(), plain));
             Assert.Equal("reply to GET /sample.docx", File.ReadAllText(plain + ".docx"));
+
+            Assert.Null(await new HttpBaseHelper().DownFileAsync(server.Url + "fail/sample.docx", Headers(), Path.Combine(folder, "failed")));
         }
 
         [Fact]
@@ -88,7 +91,8 @@ namespace Cylerel.Tests
             string first = Path.Combine(folder, "a.txt"), second = Path.Combine(folder, "b.txt");
             File.WriteAllText(first, "first file");
             File.WriteAllText(second, "second file");
-            Assert.Equal("reply to POST /upload", await new HttpBaseHelper().UploadFilesAsync(server.Url + "upload", Headers(), new[] { first, second }, "files"));
+            var helper = new HttpBaseHelper();
+            Assert.Equal("reply to POST /upload", await helper.UploadFilesAsync(server.Url + "upload", Headers(), new[] { first, second }, "files"));
             string body = server.Requests[0].Body;
             Assert.Contains("name=files; filename=a.txt", body);
             Assert.Contains("first file", body);
@@ -97,9 +101,12 @@ namespace Cylerel.Tests
             Assert.Equal("ksbb", server.Requests[0].Headers["X-Client"]);
 
             var streams = new Dictionary<string, Stream> { { "c.txt", new MemoryStream(Encoding.UTF8.GetBytes("stream file")) } };
-            Assert.Equal("reply to POST /upload", await new HttpBaseHelper().UploadFilesAsync(server.Url + "upload", Headers(), streams, "doc"));
+            Assert.Equal("reply to POST /upload", await helper.UploadFilesAsync(server.Url + "upload", Headers(), streams, "doc"));
             Assert.Contains("name=doc; filename=c.txt", server.Requests[1].Body);
             Assert.Contains("stream file", server.Requests[1].Body);
+            Assert.Equal("ksbb", server.Requests[1].Headers["X-Client"]);
+
+            Assert.Null(await helper.UploadFilesAsync(server.Url + "fail/upload", Headers(), new[] { first }, "files"));
         }
 
         [Fact]
@@ -121,15 +128,17 @@ namespace Cylerel.Tests
         }
 
         [Fact]
-        public void SaveFileAsync_WritesTheResponseToTheFile()
+        public async Task SaveFileAsync_WritesTheResponseToTheFile()
         {
             string target = Path.Combine(folder, "saved.bin");
-            new HttpBaseHelper().SaveFileAsync(server.Url + "export", Headers(), "{\"id\":5}", target);
-            for (int i = 0; i < 100 && !(File.Exists(target) && new FileInfo(target).Length > 0); i++)
-                Thread.Sleep(50);
-            Thread.Sleep(100);
+            var helper = new HttpBaseHelper();
+            await helper.SaveFileAsync(server.Url + "export", Headers(), "{\"id\":5}", target);
             Assert.Equal("reply to POST /export", File.ReadAllText(target));
             Assert.Equal("{\"id\":5}", server.Requests[0].Body);
+
+            await helper.SaveFileAsync(server.Url + "export", Headers(), "{}", target);
+            Assert.Equal("ksbb", server.Requests[1].Headers["X-Client"]);
+            await Assert.ThrowsAsync<DirectoryNotFoundException>(() => helper.SaveFileAsync(server.Url + "export", Headers(), "{}", Path.Combine(folder, "missing", "saved.bin")));
         }
     }
 }
