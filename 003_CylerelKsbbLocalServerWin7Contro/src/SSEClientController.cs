@@ -22,7 +22,7 @@ namespace Cylerel.KsbbLocalServerWin7.Controllers
                 HttpMethod httpMethod = new HttpMethod(model.Method.ToUpper());
                 using (HttpClient client = new HttpClient())
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     using (HttpRequestMessage request = new HttpRequestMessage(httpMethod, model.Url))
                     {
                         // 设置请求头部，以表明接受的是事件流格式  
@@ -35,6 +35,7 @@ namespace Cylerel.KsbbLocalServerWin7.Controllers
                         }
 
                         MultipartFormDataContent batchContent = new MultipartFormDataContent();
+                        request.Content = batchContent;
                         if (model.Datas != null && model.Datas.Count > 0)
                         {
                             foreach (var data in model.Datas)
@@ -61,7 +62,6 @@ namespace Cylerel.KsbbLocalServerWin7.Controllers
                             }
                         }
 
-                        request.Content = batchContent;
                        
 
 
@@ -87,9 +87,9 @@ namespace Cylerel.KsbbLocalServerWin7.Controllers
                     }  
                 } 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                throw new HttpResponseException(Request.CreateErrorResponse(HttpStatusCode.InternalServerError, ex.Message));
             }
         }
     }

@@ -62,11 +62,11 @@ namespace Cylerel.Tests
         }
 
         [Fact]
-        public async Task Relay_ToAnUnreachableUpstream_IsStillAnsweredWithNoContent()
+        public async Task Relay_ToAnUnreachableUpstream_IsAnsweredWithAnError()
         {
             string body = "{\"Method\":\"post\",\"Url\":\"http://127.0.0.1:" + LoopbackServer.FreePort() + "/gone\",\"Headers\":{}}";
             HttpResponseMessage response = await Relay(body);
-            Assert.Equal(HttpStatusCode.NoContent, response.StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
         }
     }
 }
