@@ -37,9 +37,8 @@ namespace Cylerel.Models.Models
         {
             get
             {
-                // Removes every occurrence of the name from the path, so a folder containing the
-                // same text as the file name is cut too; "C:\docs\a.pdf" gives "C:\docs\".
-                return this.FilePath.Replace(this.FileName, "");
+                // Cuts the name off the end of the path; "C:\docs\a.pdf" gives "C:\docs\".
+                return this.FilePath.Substring(0, this.FilePath.Length - this.FileName.Length);
             }
         }
         /// <summary>
