@@ -145,10 +145,13 @@ namespace Install_Setup
                 string resourceName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
                 // The add-in archive is an embedded resource named after the assembly plus
                 // .Ksbb.zip; the whole file is read into memory.
-                Stream fileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName + ".Ksbb.zip");
-                byte[] block = new byte[fileStream.Length];
-                fileStream.Read(block, 0, block.Length);
-                fileStream.Position = 0;
+                byte[] block;
+                using (Stream fileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName + ".Ksbb.zip"))
+                {
+                    block = new byte[fileStream.Length];
+                    fileStream.Read(block, 0, block.Length);
+                    fileStream.Position = 0;
+                }
 
             ZIPHelper.Extract(block, InstallPath);
 
@@ -161,7 +164,7 @@ namespace Install_Setup
                 appname==""||string.IsNullOrEmpty(appname))
             {
                 // Extraction has already run, so its files remain; returning here leaves
-                // IsFinished false and the finish view never appears.
+                // IsFinished false, so the finish view never appears and the close button returns.
                 System.Windows.Forms.MessageBox.Show("创建配置文件出错，请联系管理员。","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
                 return;
             }
@@ -297,10 +300,11 @@ namespace Install_Setup
                        
                         // Control updates go through the dispatcher since this loop runs off the
                         // UI thread.
+                        int value = i;
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                            
-                            prbar.Value = i;
+                            prbar.Value = value;
                             viewModel.Baifen = prbar.Value.ToString() + "%";
 
                         }));
@@ -309,10 +313,11 @@ namespace Install_Setup
                     for (int i = 15; i <= 45; i++)//timer section
                     {
 
+                        int value = i;
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
 
-                            prbar.Value = i;
+                            prbar.Value = value;
                             viewModel.Baifen = prbar.Value.ToString() + "%";
 
                         }));
@@ -320,9 +325,10 @@ namespace Install_Setup
                     }
                     for (int i = 45; i <= 80; i++)//timer section
                     {
+                        int value = i;
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            prbar.Value = i;
+                            prbar.Value = value;
                             viewModel.Baifen = prbar.Value.ToString() + "%";
 
                         }));
@@ -330,23 +336,31 @@ namespace Install_Setup
                     }
                     for (int i = 80; i <= 100; i++)//timer section
                     {
+                        int value = i;
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            prbar.Value = i;
+                            prbar.Value = value;
                             viewModel.Baifen = prbar.Value.ToString() + "%";
 
                         }));
                         Thread.Sleep(50);
                     }
                     // Waits for Setup, so a slower install holds the bar at 100% until Setup
-                    // returns.
-                    task1.Wait();
+                    // returns; an error it throws is shown to the user.
+                    try
+                    {
+                        task1.Wait();
+                    }
+                    catch (AggregateException ex)
+                    {
+                        System.Windows.Forms.MessageBox.Show(ex.InnerException.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                     System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         prbar.Value = 100;
                         viewModel.Baifen = prbar.Value.ToString() + "%";
-                        // When Setup returned early, IsFinished is false and the install view
-                        // stays as it is.
+                        // When Setup returned early or failed, IsFinished is false, the install
+                        // view stays and the close button comes back so the user can exit.
                         if (IsFinished == true)
                         {
                             logoImage.Visibility = Visibility.Visible;
@@ -358,6 +372,10 @@ namespace Install_Setup
                                 imageControl.Visibility = Visibility.Hidden;
                             Baifenlab.Visibility = Visibility.Hidden;
                             timer.Stop();
+                        }
+                        else
+                        {
+                            CloseBtn.Visibility = Visibility.Visible;
                         }
 
                     }));
@@ -389,15 +407,15 @@ namespace Install_Setup
             sb.Completed += (x, i) =>
             {
                 this.Close();
+                Environment.Exit(0);
             };
             sb.Begin();
-            Environment.Exit(0);
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-                // Reachable only before installing, since this button is hidden once installation
-                // starts.
+                // Reachable before installing and after a failed install; this button is hidden
+                // while installing.
                 Environment.Exit(0);
         }
 

@@ -58,6 +58,7 @@ namespace Install_Setup
             else
             {
                 string[] registryKeys = registryKey.GetSubKeyNames();
+                registryKey.Close();
                 //判断是否存在文件夹
                 if (!registryKeys.Contains(testName))
                 {
@@ -82,11 +83,13 @@ namespace Install_Setup
         {
             try
             {
-                RegistryKey myKey = BaseKey.CreateSubKey(path);
-                // With DWord the string is converted to an integer, so "2" stores 2; non-numeric
-                // text throws and yields false.
-                myKey.SetValue(name, value, type);
-                myKey.Close();
+                using (RegistryKey myKey = BaseKey.CreateSubKey(path))
+                {
+                    // With DWord the string is converted to an integer, so "2" stores 2; non-numeric
+                    // text throws and yields false.
+                    myKey.SetValue(name, value, type);
+                    myKey.Close();
+                }
                 return true;
             }
             catch (Exception e)
@@ -105,14 +108,15 @@ namespace Install_Setup
         /// <returns></returns>
         public static bool DelRegistryFolder(string path, string delname)
         {
-            RegistryKey rk;
             try
             {
-                rk = BaseKey.OpenSubKey(path, true);
-                // Throws when the parent or the child key is missing, so deleting an absent key
-                // returns false.
-                rk.DeleteSubKeyTree(delname);
-                rk.Close();
+                using (RegistryKey rk = BaseKey.OpenSubKey(path, true))
+                {
+                    // Throws when the parent or the child key is missing, so deleting an absent key
+                    // returns false.
+                    rk.DeleteSubKeyTree(delname);
+                    rk.Close();
+                }
                 return true;
             }
             catch (Exception e)

@@ -16,8 +16,8 @@ namespace Install_Setup
             XmlNodeList xnl = xn.ChildNodes;
             foreach (XmlNode xn1 in xnl)
             {
-                XmlElement xe = (XmlElement)xn1;
-                if (xe.HasAttributes)
+                // Comments and text inside config are skipped; only elements are read.
+                if (xn1 is XmlElement xe && xe.HasAttributes)
                 {
                     // Only the first child element with attributes is read, so <config><a
                     // ver="1.0"/></config> gives "1.0" for ver; if that element lacks the

@@ -31,7 +31,11 @@ namespace Install_Setup
 				ZipEntry zipEntry = zipStream.GetNextEntry();
 				while (zipEntry != null)
 				{
-					var filename = Path.Combine(UnzipPath, zipEntry.Name);
+					var filename = Path.GetFullPath(Path.Combine(UnzipPath, zipEntry.Name));
+					// An entry that would land outside the target folder, through .. or an absolute
+					// name, is refused.
+					if (!filename.StartsWith(Path.GetFullPath(UnzipPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+						throw new IOException("压缩包条目超出解压目录：" + zipEntry.Name);
 					if (zipEntry.IsDirectory)
 					{
 						Directory.CreateDirectory(filename);
