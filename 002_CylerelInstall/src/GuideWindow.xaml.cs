@@ -199,6 +199,7 @@ namespace Cylerel.Install
                 // RawFormat keeps the encoding the resource was loaded with, even after text is
                 // drawn on it.
                 bitmap.Save(memory, bitmap.RawFormat);
+                memory.Position = 0;
                 bitmapImage.BeginInit();
                 bitmapImage.StreamSource = memory;
                 bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
@@ -232,10 +233,12 @@ namespace Cylerel.Install
             {
                 // The size shrinks as display scaling grows, e.g. a scale of 1.5 gives about 9.3
                 // points.
-                Font font = new Font("Microsoft YaHei", (float)(14.0 / this.scale), System.Drawing.FontStyle.Bold);
-                System.Drawing.Brush brush = System.Drawing.Brushes.Black;
-                g.DrawString(text1, font, brush, x1, y1);
-                g.DrawString(text2, font, brush, x2, y2);
+                using (Font font = new Font("Microsoft YaHei", (float)(14.0 / this.scale), System.Drawing.FontStyle.Bold))
+                {
+                    System.Drawing.Brush brush = System.Drawing.Brushes.Black;
+                    g.DrawString(text1, font, brush, x1, y1);
+                    g.DrawString(text2, font, brush, x2, y2);
+                }
             }
             return bitmap;
         }

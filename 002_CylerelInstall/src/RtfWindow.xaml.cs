@@ -14,14 +14,15 @@ namespace Cylerel.Install
         }
         private void rtfText_Loaded(object sender, RoutedEventArgs e)
         {
-            // The agreement is always read from this file, and only the deletion below depends on
-            // the folder name.
+            // This agreement is shown, except under a folder named with "pritenex", which shows the
+            // other one.
             string rtfPath = AppDomain.CurrentDomain.BaseDirectory + "\\软件使用协议.rtf";
             // Whether the base directory path contains "pritenex" decides which of the two
             // agreement files gets deleted.
             if(rtfPath.Contains("pritenex"))
             {
                 string FilePath = AppDomain.CurrentDomain.BaseDirectory + "\\软件使用协议.rtf";
+                rtfPath = AppDomain.CurrentDomain.BaseDirectory + "\\中招智写软件使用协议(法审稿).rtf";
                 if(File.Exists(FilePath))
                 {
                     File.Delete(FilePath);
@@ -36,8 +37,8 @@ namespace Cylerel.Install
                 }
             }
             // FileMode.Open throws if the file does not exist.
-            FileStream rtfStream = new FileStream(rtfPath, FileMode.Open);
-            rtfText.Selection.Load(rtfStream, System.Windows.Forms.DataFormats.Rtf);
+            using (FileStream rtfStream = new FileStream(rtfPath, FileMode.Open))
+                rtfText.Selection.Load(rtfStream, System.Windows.Forms.DataFormats.Rtf);
         }
     }
 }
