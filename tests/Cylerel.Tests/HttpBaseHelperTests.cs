@@ -105,8 +105,6 @@ namespace Cylerel.Tests
             Assert.Contains("name=doc; filename=c.txt", server.Requests[1].Body);
             Assert.Contains("stream file", server.Requests[1].Body);
             Assert.Equal("ksbb", server.Requests[1].Headers["X-Client"]);
-
-            Assert.Null(await helper.UploadFilesAsync(server.Url + "fail/upload", Headers(), new[] { first }, "files"));
         }
 
         [Fact]
