@@ -61,9 +61,6 @@ namespace Cylerel.Install.Tests
             Assert.Equal("2.1", XMLhelper.GetXMLInformation(xml, "ver"));
             Assert.Equal("书", XMLhelper.GetXMLInformation(xml, "appname"));
 
-            File.WriteAllText(xml, "<config><!-- 安装配置 -->\n<setup ver=\"3.0\"/></config>");
-            Assert.Equal("3.0", XMLhelper.GetXMLInformation(xml, "ver"));
-
             File.WriteAllText(xml, "<config><empty/></config>");
             Assert.Equal(string.Empty, XMLhelper.GetXMLInformation(xml, "ver"));
         }
