@@ -107,8 +107,6 @@ namespace Cylerel.Common
                     var result = copyAsync.GetAwaiter();
 
                     result.GetResult();
-
-                    fs.Close();
                 }
                 
 
@@ -154,8 +152,6 @@ namespace Cylerel.Common
                 using (FileStream fileStream = File.Create(fileName))
                 {
                     await response.Content.CopyToAsync(fileStream);
-
-                    fileStream.Close();
                 }
 
             }

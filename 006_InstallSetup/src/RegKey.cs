@@ -88,7 +88,6 @@ namespace Install_Setup
                     // With DWord the string is converted to an integer, so "2" stores 2; non-numeric
                     // text throws and yields false.
                     myKey.SetValue(name, value, type);
-                    myKey.Close();
                 }
                 return true;
             }
@@ -115,7 +114,6 @@ namespace Install_Setup
                     // Throws when the parent or the child key is missing, so deleting an absent key
                     // returns false.
                     rk.DeleteSubKeyTree(delname);
-                    rk.Close();
                 }
                 return true;
             }
