@@ -27,9 +27,9 @@ namespace Cylerel.Common
                 var encrypt = new System.Security.Cryptography.DESCryptoServiceProvider();
                 encrypt.Key = System.Text.Encoding.Default.GetBytes(key);
                 encrypt.IV = System.Text.Encoding.Default.GetBytes(val);
-                using (ICryptoTransform Encryptor = encrypt.CreateEncryptor())
+                using (ICryptoTransform encryptor = encrypt.CreateEncryptor())
                 {
-                    return Convert.ToBase64String(Encryptor.TransformFinalBlock(buffer, 0, buffer.Length));
+                    return Convert.ToBase64String(encryptor.TransformFinalBlock(buffer, 0, buffer.Length));
                 }
             }
             catch { return string.Empty; }
@@ -45,12 +45,12 @@ namespace Cylerel.Common
         {
             try
             {
-                using (var DESFromBase64 = new System.Security.Cryptography.DESCryptoServiceProvider())
+                using (var decrypt = new System.Security.Cryptography.DESCryptoServiceProvider())
                 {
                     byte[] buffer = Convert.FromBase64String(txt);
-                    DESFromBase64.Key = System.Text.Encoding.Default.GetBytes(key);
-                    DESFromBase64.IV = System.Text.Encoding.Default.GetBytes(val);
-                    return System.Text.Encoding.Default.GetString(DESFromBase64.CreateDecryptor().TransformFinalBlock(buffer, 0, buffer.Length));
+                    decrypt.Key = System.Text.Encoding.Default.GetBytes(key);
+                    decrypt.IV = System.Text.Encoding.Default.GetBytes(val);
+                    return System.Text.Encoding.Default.GetString(decrypt.CreateDecryptor().TransformFinalBlock(buffer, 0, buffer.Length));
                 }
             }
             catch { return string.Empty; }
