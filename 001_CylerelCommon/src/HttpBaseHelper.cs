@@ -91,8 +91,7 @@ namespace Cylerel.Common
                         _httpClient.DefaultRequestHeaders.Add(h.Key, h.Value);
                 });             
 
-                var responseTask = _httpClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead);
-                var response = responseTask.GetAwaiter().GetResult();
+                var response = _httpClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).GetAwaiter().GetResult();
                 response.EnsureSuccessStatusCode();
 
 
@@ -102,11 +101,7 @@ namespace Cylerel.Common
 
                 using (FileStream fs = File.Create(fileName))
                 {
-                    var copyAsync = response.Content.CopyToAsync(fs);
-
-                    var result = copyAsync.GetAwaiter();
-
-                    result.GetResult();
+                    response.Content.CopyToAsync(fs).GetAwaiter().GetResult();
                 }
                 
 
@@ -161,7 +156,7 @@ namespace Cylerel.Common
                 fileName = null;
             }
 
-            return await Task.FromResult(fileName);
+            return fileName;
         }
 
 
@@ -252,7 +247,6 @@ namespace Cylerel.Common
         /// <param name="streamDics">文件名及对应的流对象</param>
         internal async Task<string> UploadFilesAsync(string url, Dictionary<string, string> headers, Dictionary<string, Stream> streamDics, string paraName)
         {
-            List<FileStream> fileStreams = new List<FileStream>();
             try
             {
                 headers.ForEach(h =>
@@ -284,13 +278,6 @@ namespace Cylerel.Common
             {
                 LogHelper.Instance.Error(e);
                 return null;
-            }
-            finally
-            {
-                fileStreams.ForEach(stream =>
-                {
-                    stream.Close();
-                });
             }
         }
 
