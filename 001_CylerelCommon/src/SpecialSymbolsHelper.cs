@@ -126,22 +126,22 @@ namespace Cylerel.Common
 
             for (int i = 0; i < cnTxt.Length; i++)
             {
-                int int0 = MoneyCnChrToNumb(cnTxt[i]);
+                int value = MoneyCnChrToNumb(cnTxt[i]);
 
-                if (int0 < 10)
+                if (value < 10)
                 {
-                    digit += int0;
+                    digit += value;
                     continue;
                 }
-                if (int0 < 10000)
+                if (value < 10000)
                 {
                     //十、百、千只乘它前面的数字，"十"开头时数字为1
-                    section += (digit == 0 ? 1 : digit) * int0;
+                    section += (digit == 0 ? 1 : digit) * value;
                     digit = 0;
                     continue;
                 }
 
-                intResult = (intResult + section + digit) * int0;
+                intResult = (intResult + section + digit) * value;
                 section = 0;
                 digit = 0;
             }
