@@ -39,10 +39,10 @@ namespace Cylerel.Install
             // document.
             _InstallPath = InstallPath;
             // Config.json is read from the executable's folder, not from InstallPath.
-            var JosnContent = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Config.json");
-            var Json = JsonConvert.DeserializeObject<Config>(JosnContent);
-            com = Json.CompanyName;
-            installappname = Json.AppName;
+            var jsonContent = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Config.json");
+            var config = JsonConvert.DeserializeObject<Config>(jsonContent);
+            com = config.CompanyName;
+            installappname = config.AppName;
             viewModel.Name = "欢迎使用  " + installappname;
             viewModel.BtnText = "开始";
             // The year comes from the local clock when the window is built.
@@ -213,16 +213,14 @@ namespace Cylerel.Install
         /// </summary>
         private static double GetScreenScalingFactor()
         {
-            double dpiX = 96, dpiY = 96;
+            double dpiX = 96;
 
             using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
             {
                 dpiX = graphics.DpiX;
-                dpiY = graphics.DpiY;
             }
 
             double scalingFactorX = dpiX / 96.0;
-            double scalingFactorY = dpiY / 96.0;
 
             return scalingFactorX; //屏幕分辨率缩放比
         }
