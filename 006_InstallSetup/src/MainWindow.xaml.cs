@@ -121,7 +121,7 @@ namespace Install_Setup
             LoadDll.LoadResourceDll();
             InitializeComponent();
             // Named controls exist only after InitializeComponent.
-            Warring.Visibility = Visibility.Hidden;
+            Warning.Visibility = Visibility.Hidden;
         }
         //Xml检查模块
         private bool IsXMLLoad()
@@ -142,7 +142,7 @@ namespace Install_Setup
                     Directory.CreateDirectory(InstallPath);
                 }
 
-                string resourceName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
+                string resourceName = Assembly.GetExecutingAssembly().GetName().Name;
                 // The add-in archive is an embedded resource named after the assembly plus
                 // .Ksbb.zip; the whole file is read into memory.
                 byte[] block;
@@ -260,7 +260,7 @@ namespace Install_Setup
 
 
         //Module Script
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void ButtonMain_Click(object sender, RoutedEventArgs e)
         {
             // Nothing starts until the licence checkbox is ticked; otherwise only the warning
             // shows.
@@ -273,20 +273,19 @@ namespace Install_Setup
                 IsFinished = false;
                 logoImage.Visibility = Visibility.Hidden;
                 exp.Visibility = Visibility.Hidden;
-                lab_var.Visibility = Visibility.Hidden;
+                lab_ver.Visibility = Visibility.Hidden;
                 sl.Visibility = Visibility.Hidden;
                 name.Visibility = Visibility.Hidden;
                 Cbox.Visibility = Visibility.Hidden;
                 lab_pass.Visibility = Visibility.Hidden;
                 main_btn.Visibility = Visibility.Hidden;
-                Warring.Visibility = Visibility.Hidden;
+                Warning.Visibility = Visibility.Hidden;
                 // Hiding the close button removes the way to exit while installing.
                 CloseBtn.Visibility = Visibility.Hidden;
                 prbar.Visibility = Visibility.Visible;
                  Baifenlab.Visibility = Visibility.Visible;
                 // Setup runs on the thread pool, so it must not touch controls.
                 Task task1 = Task.Run(() => Setup());
-                Thread thread = null;
                
                 
                 // The bar is timed, not tied to Setup: 16×100 ms + 31×400 ms + 36×150 ms + 21×50
@@ -294,7 +293,6 @@ namespace Install_Setup
                 Task.Run(() =>
                 {
                   
-                    thread = Thread.CurrentThread;
                     for (int i = 0; i <= 15; i++)//timer section
                     {
                        
@@ -384,11 +382,11 @@ namespace Install_Setup
             }
             else
             {
-                Warring.Visibility = Visibility.Visible;
+                Warning.Visibility = Visibility.Visible;
             }
         }
 
-        private void Button_Click_3(object sender, RoutedEventArgs e)
+        private void ButtonOK_Click(object sender, RoutedEventArgs e)
         {
             new GuideWindow(InstallPath).ShowDialog();
             // The brochure opens only for one configured product name and only when the PDF was
@@ -412,47 +410,47 @@ namespace Install_Setup
             sb.Begin();
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void Button_Close_Click(object sender, RoutedEventArgs e)
         {
                 // Reachable before installing and after a failed install; this button is hidden
                 // while installing.
                 Environment.Exit(0);
         }
 
-        private void TextBlock_MouseDown(object sender, MouseButtonEventArgs e)
+        private void LabelLicence_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            RtfWindow tt = new RtfWindow();
-            tt.Owner = this;
-            tt.ShowDialog();
+            RtfWindow rtfWindow = new RtfWindow();
+            rtfWindow.Owner = this;
+            rtfWindow.ShowDialog();
             // Closing the dialog without a true result unchecks the box, even if it was ticked
             // before.
-            if (tt.DialogResult == true)
+            if (rtfWindow.DialogResult == true)
                 Cbox.IsChecked = true;
             else
                 Cbox.IsChecked = false;
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void Expander_Click(object sender, RoutedEventArgs e)
         {
             // The header toggle has already flipped IsExpanded when its Click bubbles here, so
             // true means the panel just opened and the install controls make room.
             if (exp.IsExpanded == true)
             {
                 main_btn.Visibility = Visibility.Hidden;
-                lab_var.Visibility = Visibility.Hidden;
+                lab_ver.Visibility = Visibility.Hidden;
                 Cbox.Visibility = Visibility.Hidden;
                 lab_pass.Visibility = Visibility.Hidden;
-                Warring.Visibility = Visibility.Hidden;
+                Warning.Visibility = Visibility.Hidden;
             }
             else
             {
                 main_btn.Visibility = Visibility.Visible;
-                lab_var.Visibility = Visibility.Visible;
+                lab_ver.Visibility = Visibility.Visible;
                 Cbox.Visibility = Visibility.Visible;
                 lab_pass.Visibility = Visibility.Visible;
                 // The warning stays hidden either way until the next install attempt or checkbox
                 // change.
-                Warring.Visibility = Visibility.Hidden;
+                Warning.Visibility = Visibility.Hidden;
             }
         }
 
@@ -480,11 +478,11 @@ namespace Install_Setup
             // IsChecked is nullable; only false shows the warning.
             if (Cbox.IsChecked == false)
             {
-                Warring.Visibility = Visibility.Visible;
+                Warning.Visibility = Visibility.Visible;
             }
             else
             {
-                Warring.Visibility = Visibility.Hidden;
+                Warning.Visibility = Visibility.Hidden;
             }
         }
 

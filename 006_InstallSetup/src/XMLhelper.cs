@@ -22,7 +22,7 @@ namespace Install_Setup
                     // Only the first child element with attributes is read, so <config><a
                     // ver="1.0"/></config> gives "1.0" for ver; if that element lacks the
                     // attribute, this throws.
-                    return xe.Attributes[node].Value.ToString();
+                    return xe.Attributes[node].Value;
                 }
             }
             return string.Empty;
