@@ -179,7 +179,7 @@ namespace Install_Setup
             if (!RegKey.IsRegistryFolderExist(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal"))
             {
                 // This key gets LoadBehavior 2, which is load at startup without the loaded bit.
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook|vstolocal", "LoadBehavior", "2", RegistryValueKind.DWord);
             }
             else
@@ -187,12 +187,12 @@ namespace Install_Setup
                 // Deleting and recreating drops values an earlier install left, such as an old
                 // Manifest path.
                 RegKey.DelRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal");
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook|vstolocal");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook|vstolocal", "LoadBehavior", "2", RegistryValueKind.DWord);
             }
             if (!RegKey.IsRegistryFolderExist(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook"))
             {
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook", "FriendlyName", appname, RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook", "Description", slogen, RegistryValueKind.String);
                 // LoadBehavior 3 combines the loaded bit 1 and the load-at-startup bit 2.
@@ -204,7 +204,7 @@ namespace Install_Setup
             else
             {
                 RegKey.DelRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook");
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Office\Word\Addins\", "markbook");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook", "FriendlyName", appname, RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook", "Description", slogen, RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Office\Word\Addins\markbook", "LoadBehavior", "3", RegistryValueKind.DWord);
@@ -215,7 +215,7 @@ namespace Install_Setup
             if (!RegKey.IsRegistryFolderExist(@"Software\Kingsoft\Office\WPS\", "AddinsWL"))
             {
                 // Both add-in names are listed as values under AddinsWL for WPS.
-                RegKey.CreatRegistryFolder(@"Software\Kingsoft\Office\WPS\", "AddinsWL");
+                RegKey.CreateRegistryFolder(@"Software\Kingsoft\Office\WPS\", "AddinsWL");
                 RegKey.CreateOrSetRegistryKey(@"Software\Kingsoft\Office\WPS\AddinsWL", "markbook", "markbook", RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"Software\Kingsoft\Office\WPS\AddinsWL","markbook|vstolocal", "markbook|vstolocal", RegistryValueKind.String);
             }
@@ -232,7 +232,7 @@ namespace Install_Setup
             {
                 // UninstallString points at Uninstall.exe in the install folder, so that file has
                 // to come from the extracted archive.
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", "KSOffice");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", "KSOffice");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "DisplayName", appname, RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "DisplayIcon", AppDomain.CurrentDomain.BaseDirectory + "\\logo.ico", RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "Publisher", com, RegistryValueKind.String);
@@ -246,7 +246,7 @@ namespace Install_Setup
                 // Recreated so a repeat install replaces DisplayVersion and the paths instead of
                 // mixing old and new values.
                 RegKey.DelRegistryFolder(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", "KSOffice");
-                RegKey.CreatRegistryFolder(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", "KSOffice");
+                RegKey.CreateRegistryFolder(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\", "KSOffice");
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "DisplayName", appname, RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "DisplayIcon", AppDomain.CurrentDomain.BaseDirectory + "\\logo.ico", RegistryValueKind.String);
                 RegKey.CreateOrSetRegistryKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\KSOffice", "Publisher", com, RegistryValueKind.String);

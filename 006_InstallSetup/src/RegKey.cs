@@ -21,7 +21,7 @@ namespace Install_Setup
         /// <param name="createName">需要创建的文件夹名</param>
         /// <returns></returns>
 
-        public static bool CreatRegistryFolder(string path, string createName)
+        public static bool CreateRegistryFolder(string path, string createName)
         {
             RegistryKey rki;
 
@@ -91,7 +91,7 @@ namespace Install_Setup
                 }
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // Any failure, including no write access to HKEY_LOCAL_MACHINE, shows only in the
                 // return value.
@@ -117,7 +117,7 @@ namespace Install_Setup
                 }
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }

@@ -105,8 +105,8 @@ namespace Cylerel.Install.Tests
             try
             {
                 RegKey.BaseKey = Registry.CurrentUser;
-                Assert.True(RegKey.CreatRegistryFolder(parent, name));
-                Assert.False(RegKey.CreatRegistryFolder(parent, name));
+                Assert.True(RegKey.CreateRegistryFolder(parent, name));
+                Assert.False(RegKey.CreateRegistryFolder(parent, name));
                 Assert.True(RegKey.IsRegistryFolderExist(parent, name));
                 Assert.True(RegKey.CreateOrSetRegistryKey(parent + name, "LoadBehavior", "3", RegistryValueKind.DWord));
                 Assert.False(RegKey.CreateOrSetRegistryKey(parent + name, "LoadBehavior", "three", RegistryValueKind.DWord));
